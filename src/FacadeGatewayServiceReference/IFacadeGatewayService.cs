@@ -51,4 +51,37 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
             "")]
         System.Collections.Generic.Dictionary<string, byte[]> ExecuteNetmanageServiceBySymbolic(string symbolicName, byte[] requestPdu);
     }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class FacadeGatewayServiceClient : System.ServiceModel.DuplexClientBase<IFacadeGatewayService>, IFacadeGatewayService {
+        
+        public FacadeGatewayServiceClient(System.ServiceModel.InstanceContext callbackInstance) : 
+                base(callbackInstance) {
+        }
+        
+        public void Connect() {
+            base.Channel.Connect();
+        }
+        
+        public void Disconnect() {
+            base.Channel.Disconnect();
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class NetManageServiceClient : System.ServiceModel.ClientBase<INetManageService>, INetManageService {
+        
+        public NetManageServiceClient() {
+        }
+        
+        public System.Collections.Generic.List<byte[]> ExecuteNetmanageService(byte[] requestPdu) {
+            return base.Channel.ExecuteNetmanageService(requestPdu);
+        }
+        
+        public System.Collections.Generic.Dictionary<string, byte[]> ExecuteNetmanageServiceBySymbolic(string symbolicName, byte[] requestPdu) {
+            return base.Channel.ExecuteNetmanageServiceBySymbolic(symbolicName, requestPdu);
+        }
+    }
 }

@@ -126,8 +126,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
     [GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     public enum ResponseCode : int {
         
-        [EnumMemberAttribute()]
-        Ok = 0,
+        [EnumMemberAttribute(Value="Ok")]
+        OK = 0,
         
         [EnumMemberAttribute()]
         SoMachineOneGuidNotFound = 1,
@@ -199,5 +199,248 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         
         [EnumMemberAttribute()]
         Unknown = 4,
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [DataContractAttribute(Name="OperationResponse", Namespace="http://schemas.datacontract.org/2004/07/JaldeMex.Automation.SoMachineBas" +
+        "ic.Communication.SoMachineWcfContracts.Models")]
+    [KnownTypeAttribute(typeof(OpenProjectResult))]
+    [KnownTypeAttribute(typeof(CreateProjectResult))]
+    [KnownTypeAttribute(typeof(CloseProjectsResult))]
+    [KnownTypeAttribute(typeof(SaveProjectsResult))]
+    public partial class OperationResponse {
+        
+        private OperationType operationTypeField;
+        
+        [DataMemberAttribute()]
+        public OperationType OperationType {
+            get {
+                return this.operationTypeField;
+            }
+            set {
+                this.operationTypeField = value;
+            }
+        }
+        
+        private ResponseCode responseCodeField;
+        
+        [DataMemberAttribute()]
+        public ResponseCode ResponseCode {
+            get {
+                return this.responseCodeField;
+            }
+            set {
+                this.responseCodeField = value;
+            }
+        }
+        
+        private System.Guid soMachineOneGuidField;
+        
+        [DataMemberAttribute()]
+        public System.Guid SoMachineOneGuid {
+            get {
+                return this.soMachineOneGuidField;
+            }
+            set {
+                this.soMachineOneGuidField = value;
+            }
+        }
+        
+        private System.Guid soMachineBasicGuidField;
+        
+        [DataMemberAttribute()]
+        public System.Guid SoMachineBasicGuid {
+            get {
+                return this.soMachineBasicGuidField;
+            }
+            set {
+                this.soMachineBasicGuidField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [DataContractAttribute(Name="OpenProjectResult", Namespace="http://schemas.datacontract.org/2004/07/JaldeMex.Automation.SoMachineBas" +
+        "ic.Communication.SoMachineWcfContracts.Models")]
+    public partial class OpenProjectResult : OperationResponse {
+        
+        private string projectFileFullPathField;
+        
+        [DataMemberAttribute()]
+        public string ProjectFileFullPath {
+            get {
+                return this.projectFileFullPathField;
+            }
+            set {
+                this.projectFileFullPathField = value;
+            }
+        }
+        
+        private string deviceTypeField;
+        
+        [DataMemberAttribute()]
+        public string DeviceType {
+            get {
+                return this.deviceTypeField;
+            }
+            set {
+                this.deviceTypeField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [DataContractAttribute(Name="CreateProjectResult", Namespace="http://schemas.datacontract.org/2004/07/JaldeMex.Automation.SoMachineBas" +
+        "ic.Communication.SoMachineWcfContracts.Models")]
+    public partial class CreateProjectResult : OperationResponse {
+        
+        private string projectFileFullPathField;
+        
+        [DataMemberAttribute()]
+        public string ProjectFileFullPath {
+            get {
+                return this.projectFileFullPathField;
+            }
+            set {
+                this.projectFileFullPathField = value;
+            }
+        }
+        
+        private string deviceTypeField;
+        
+        [DataMemberAttribute()]
+        public string DeviceType {
+            get {
+                return this.deviceTypeField;
+            }
+            set {
+                this.deviceTypeField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [DataContractAttribute(Name="CloseProjectsResult", Namespace="http://schemas.datacontract.org/2004/07/JaldeMex.Automation.SoMachineBas" +
+        "ic.Communication.SoMachineWcfContracts.Models")]
+    public partial class CloseProjectsResult : OperationResponse {
+        
+        private System.Collections.Generic.Dictionary<System.Guid, ClosingStatus> smbClosingStatusField;
+        
+        [DataMemberAttribute()]
+        public System.Collections.Generic.Dictionary<System.Guid, ClosingStatus> SmbClosingStatus {
+            get {
+                return this.smbClosingStatusField;
+            }
+            set {
+                this.smbClosingStatusField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [DataContractAttribute(Name="SaveProjectsResult", Namespace="http://schemas.datacontract.org/2004/07/JaldeMex.Automation.SoMachineBas" +
+        "ic.Communication.SoMachineWcfContracts.Models")]
+    public partial class SaveProjectsResult : OperationResponse {
+        
+        private System.Collections.Generic.Dictionary<System.Guid, SavingStatus> smbSavingStatusField;
+        
+        [DataMemberAttribute()]
+        public System.Collections.Generic.Dictionary<System.Guid, SavingStatus> SmbSavingStatus {
+            get {
+                return this.smbSavingStatusField;
+            }
+            set {
+                this.smbSavingStatusField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [DataContractAttribute(Name="SoMachineBasicApp", Namespace="http://schemas.datacontract.org/2004/07/JaldeMex.Automation.SoMachineBas" +
+        "ic.Communication.SoMachineWcfContracts.Models")]
+    public partial class SoMachineBasicApp {
+        
+        private System.Guid soMachineIdField;
+        
+        [DataMemberAttribute()]
+        public System.Guid SoMachineId {
+            get {
+                return this.soMachineIdField;
+            }
+            set {
+                this.soMachineIdField = value;
+            }
+        }
+        
+        private string projectFilePathField;
+        
+        [DataMemberAttribute()]
+        public string ProjectFilePath {
+            get {
+                return this.projectFilePathField;
+            }
+            set {
+                this.projectFilePathField = value;
+            }
+        }
+        
+        private string deviceTypeField;
+        
+        [DataMemberAttribute()]
+        public string DeviceType {
+            get {
+                return this.deviceTypeField;
+            }
+            set {
+                this.deviceTypeField = value;
+            }
+        }
+        
+        private bool isDirtyField;
+        
+        [DataMemberAttribute()]
+        public bool IsDirty {
+            get {
+                return this.isDirtyField;
+            }
+            set {
+                this.isDirtyField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class LauncherDebuggerDuplexClient : System.ServiceModel.DuplexClientBase<ILauncherDebuggerDuplex>, ILauncherDebuggerDuplex {
+        
+        public LauncherDebuggerDuplexClient(System.ServiceModel.InstanceContext callbackInstance) : 
+                base(callbackInstance) {
+        }
+        
+        public void Connect() {
+            base.Channel.Connect();
+        }
+        
+        public bool Disconnect() {
+            return base.Channel.Disconnect();
+        }
+        
+        public bool IsAlive() {
+            return base.Channel.IsAlive();
+        }
+        
+        public System.Collections.Generic.List<System.Guid> GetLauncherApplications() {
+            return base.Channel.GetLauncherApplications();
+        }
+        
+        public System.Collections.Generic.Dictionary<System.Guid, SoMachineBasicApp> GetSmbLauncherAssociations() {
+            return base.Channel.GetSmbLauncherAssociations();
+        }
     }
 }

@@ -284,7 +284,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Cr :{2}&gt; {0}: {1}.
+        ///   Recherche une chaîne localisée semblable à Cr :&gt; {0}.
         /// </summary>
         public static string ReceivedFrameFormat {
             get {
@@ -320,7 +320,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Cs :{2}&gt; {0}: {1}.
+        ///   Recherche une chaîne localisée semblable à Cs :&gt; {0}.
         /// </summary>
         public static string SentFrameFormat {
             get {
