@@ -211,53 +211,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
     [KnownTypeAttribute(typeof(SaveProjectsResult))]
     public partial class OperationResponse {
         
-        private OperationType operationTypeField;
+        [DataMemberAttribute()]
+        public OperationType OperationType { get; set; }
         
         [DataMemberAttribute()]
-        public OperationType OperationType {
-            get {
-                return this.operationTypeField;
-            }
-            set {
-                this.operationTypeField = value;
-            }
-        }
-        
-        private ResponseCode responseCodeField;
+        public ResponseCode ResponseCode { get; set; }
         
         [DataMemberAttribute()]
-        public ResponseCode ResponseCode {
-            get {
-                return this.responseCodeField;
-            }
-            set {
-                this.responseCodeField = value;
-            }
-        }
-        
-        private System.Guid soMachineOneGuidField;
+        public System.Guid SoMachineOneGuid { get; set; }
         
         [DataMemberAttribute()]
-        public System.Guid SoMachineOneGuid {
-            get {
-                return this.soMachineOneGuidField;
-            }
-            set {
-                this.soMachineOneGuidField = value;
-            }
-        }
-        
-        private System.Guid soMachineBasicGuidField;
-        
-        [DataMemberAttribute()]
-        public System.Guid SoMachineBasicGuid {
-            get {
-                return this.soMachineBasicGuidField;
-            }
-            set {
-                this.soMachineBasicGuidField = value;
-            }
-        }
+        public System.Guid SoMachineBasicGuid { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -266,29 +230,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         "ic.Communication.SoMachineWcfContracts.Models")]
     public partial class OpenProjectResult : OperationResponse {
         
-        private string projectFileFullPathField;
+        [DataMemberAttribute()]
+        public string ProjectFileFullPath { get; set; }
         
         [DataMemberAttribute()]
-        public string ProjectFileFullPath {
-            get {
-                return this.projectFileFullPathField;
-            }
-            set {
-                this.projectFileFullPathField = value;
-            }
-        }
-        
-        private string deviceTypeField;
-        
-        [DataMemberAttribute()]
-        public string DeviceType {
-            get {
-                return this.deviceTypeField;
-            }
-            set {
-                this.deviceTypeField = value;
-            }
-        }
+        public string DeviceType { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -297,29 +243,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         "ic.Communication.SoMachineWcfContracts.Models")]
     public partial class CreateProjectResult : OperationResponse {
         
-        private string projectFileFullPathField;
+        [DataMemberAttribute()]
+        public string ProjectFileFullPath { get; set; }
         
         [DataMemberAttribute()]
-        public string ProjectFileFullPath {
-            get {
-                return this.projectFileFullPathField;
-            }
-            set {
-                this.projectFileFullPathField = value;
-            }
-        }
-        
-        private string deviceTypeField;
-        
-        [DataMemberAttribute()]
-        public string DeviceType {
-            get {
-                return this.deviceTypeField;
-            }
-            set {
-                this.deviceTypeField = value;
-            }
-        }
+        public string DeviceType { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -328,17 +256,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         "ic.Communication.SoMachineWcfContracts.Models")]
     public partial class CloseProjectsResult : OperationResponse {
         
-        private System.Collections.Generic.Dictionary<System.Guid, ClosingStatus> smbClosingStatusField;
-        
         [DataMemberAttribute()]
-        public System.Collections.Generic.Dictionary<System.Guid, ClosingStatus> SmbClosingStatus {
-            get {
-                return this.smbClosingStatusField;
-            }
-            set {
-                this.smbClosingStatusField = value;
-            }
-        }
+        public System.Collections.Generic.Dictionary<System.Guid, ClosingStatus> SmbClosingStatus { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -347,17 +266,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         "ic.Communication.SoMachineWcfContracts.Models")]
     public partial class SaveProjectsResult : OperationResponse {
         
-        private System.Collections.Generic.Dictionary<System.Guid, SavingStatus> smbSavingStatusField;
-        
         [DataMemberAttribute()]
-        public System.Collections.Generic.Dictionary<System.Guid, SavingStatus> SmbSavingStatus {
-            get {
-                return this.smbSavingStatusField;
-            }
-            set {
-                this.smbSavingStatusField = value;
-            }
-        }
+        public System.Collections.Generic.Dictionary<System.Guid, SavingStatus> SmbSavingStatus { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -366,53 +276,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         "ic.Communication.SoMachineWcfContracts.Models")]
     public partial class SoMachineBasicApp {
         
-        private System.Guid soMachineIdField;
+        [DataMemberAttribute()]
+        public System.Guid SoMachineId { get; set; }
         
         [DataMemberAttribute()]
-        public System.Guid SoMachineId {
-            get {
-                return this.soMachineIdField;
-            }
-            set {
-                this.soMachineIdField = value;
-            }
-        }
-        
-        private string projectFilePathField;
+        public string ProjectFilePath { get; set; }
         
         [DataMemberAttribute()]
-        public string ProjectFilePath {
-            get {
-                return this.projectFilePathField;
-            }
-            set {
-                this.projectFilePathField = value;
-            }
-        }
-        
-        private string deviceTypeField;
+        public string DeviceType { get; set; }
         
         [DataMemberAttribute()]
-        public string DeviceType {
-            get {
-                return this.deviceTypeField;
-            }
-            set {
-                this.deviceTypeField = value;
-            }
-        }
-        
-        private bool isDirtyField;
-        
-        [DataMemberAttribute()]
-        public bool IsDirty {
-            get {
-                return this.isDirtyField;
-            }
-            set {
-                this.isDirtyField = value;
-            }
-        }
+        public bool IsDirty { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -73,7 +73,6 @@ namespace Gateway
         public void Close()
         {
             _host.Abort();
-            _callbacks.CompleteAdding();
         }
 
         /// <summary>
