@@ -7,6 +7,7 @@ using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
 using System.Threading;
+using System.Threading.Tasks;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.USB;
 using JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayManager.FacadeGatewayServiceReference;
 using JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayManager.LauncherDebuggerServiceReference;
@@ -20,6 +21,7 @@ namespace Gateway
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     public class GatewayService : IFacadeGatewayService, INetManageService, ILauncherDebuggerDuplex
     {
+        private const int MonoCallbackDelay = 300;
         private static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
         private readonly List<IFacadeGatewayServiceCallback> _facadeClients = new List<IFacadeGatewayServiceCallback>();
         private readonly List<ILauncherDebuggerDuplexCallback> _launcherClients = new List<ILauncherDebuggerDuplexCallback>();
@@ -112,20 +114,23 @@ namespace Gateway
 
                 foreach (T client in current)
                 {
-                    try
-                    {
-                        call(client);
-                    }
-                    catch (TimeoutException) when (OnMono)
-                    {
-                        // Delivered: Mono's WCF never hands the answer of a callback to the caller.
-                    }
-                    catch (Exception ex)
-                    {
-                        // A program that can't be reached is dropped.
-                        Console.WriteLine("Dropped a program: {0}", ex.Message);
-                        Remove(clients, client);
-                    }
+                    Task delivery = Task.Run(() => call(client));
+                    delivery.ContinueWith(
+                        failed =>
+                        {
+                            // A program that can't be reached is dropped.
+                            Exception ex = failed.Exception.InnerException;
+                            if (!(OnMono && ex is TimeoutException))
+                            {
+                                Console.WriteLine("Dropped a program: {0}", ex.Message);
+                                Remove(clients, client);
+                            }
+                        },
+                        TaskContinuationOptions.OnlyOnFaulted);
+
+                    // Mono's WCF hands the answer of a callback to the caller late or never, so there
+                    // the next callback goes once this one has had time to leave.
+                    Task.WaitAny(new[] { delivery }, OnMono ? MonoCallbackDelay : Timeout.Infinite);
                 }
             });
         }
@@ -134,11 +139,6 @@ namespace Gateway
         {
             T client = OperationContext.Current.GetCallbackChannel<T>();
             ICommunicationObject channel = (ICommunicationObject)client;
-            if (OnMono)
-            {
-                ((IContextChannel)client).OperationTimeout = TimeSpan.FromMilliseconds(300);
-            }
-
             channel.Closed += (sender, e) => Remove(clients, client);
             channel.Faulted += (sender, e) => Remove(clients, client);
             lock (clients)
