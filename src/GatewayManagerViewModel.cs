@@ -1468,10 +1468,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
                 // clears the flag once the service reports Running or 60 seconds pass.
                 IsStarting = true;
             }
-            catch (InvalidOperationException)
+            catch (InvalidOperationException ex)
             {
                 IsStarting = false;
-                MessageBox.Show(ApplicationStrings.CannotStartGatewayMessage);
+                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, ApplicationStrings.CannotStartGatewayMessage, ex.Message));
             }
 
             // The wait is queued even when Start threw, so the pool thread still polls for Running
@@ -1514,12 +1514,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
                 // clears the flag once the service reports Stopped or 60 seconds pass.
                 IsStopping = true;
             }
-            catch (InvalidOperationException)
+            catch (InvalidOperationException ex)
             {
                 // This writes the backing field directly, so no CanStopGateway change notification
                 // is raised here.
                 isStopping = false;
-                MessageBox.Show(ApplicationStrings.CannotStopGatewayMessage);
+                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, ApplicationStrings.CannotStopGatewayMessage, ex.Message));
             }
 
             // The wait is queued even when Stop threw, so the pool thread still polls for Stopped
