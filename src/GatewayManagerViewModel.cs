@@ -1143,8 +1143,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
                 _facadeService.Abort();
             }
 
-            // This block runs whether or not the facade connection succeeded, so the heartbeat
-            // starts and the launcher client is created even after a failed facade connect.
+            // The heartbeat and the launcher client are started only once the facade connected.
+            if (!_isConnected)
+            {
+                return;
+            }
+
             try
             {
                 // The heartbeat is started before the launcher client is created, so its first
@@ -1200,6 +1204,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
                 _facadeService.Disconnect();
                 _heartBeatTimer.Stop();
                 _launcherService.Disconnect();
+                _facadeService.Close();
+                _launcherService.Close();
                 IsConnected = false;
                 // Associations are dropped only after both disconnect calls succeed.
                 LaunchersSmbCollection.Clear();
@@ -1472,10 +1478,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
             {
                 IsStarting = false;
                 MessageBox.Show(string.Format(CultureInfo.CurrentCulture, ApplicationStrings.CannotStartGatewayMessage, ex.Message));
+                return;
             }
 
-            // The wait is queued even when Start threw, so the pool thread still polls for Running
-            // for up to 60 seconds and shows the timeout message if the service never gets there.
+            // The pool thread polls for Running for up to 60 seconds and shows the timeout
+            // message if the service never gets there.
             ThreadPool.QueueUserWorkItem(WaitServiceStarted);
         }
 
@@ -1520,10 +1527,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
                 // is raised here.
                 isStopping = false;
                 MessageBox.Show(string.Format(CultureInfo.CurrentCulture, ApplicationStrings.CannotStopGatewayMessage, ex.Message));
+                return;
             }
 
-            // The wait is queued even when Stop threw, so the pool thread still polls for Stopped
-            // for up to 60 seconds and shows the timeout message if the service never gets there.
+            // The pool thread polls for Stopped for up to 60 seconds and shows the timeout
+            // message if the service never gets there.
             ThreadPool.QueueUserWorkItem(WaitServiceStopped);
         }
 

@@ -64,6 +64,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         public void RemoveSmbApplication(SmbApplication smbApplication)
         {
             SmbApplications.Remove(smbApplication);
+
+            OnPropertyChanged("AreProjectsSaved");
         }
 
         public SmbApplication GetSmbApplication(Guid smbId)

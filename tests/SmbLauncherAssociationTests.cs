@@ -20,7 +20,7 @@ namespace ModbusTcpUsbGatewayManager.Tests
         }
 
         [Fact]
-        public void SavingAndDirtyingAProjectChangesAreProjectsSaved()
+        public void SavingDirtyingAndRemovingAProjectChangeAreProjectsSaved()
         {
             Guid smbId = Guid.NewGuid();
             _association.AddSmbApplication(smbId, "a.smbp", "TM221CE16R", true);
@@ -33,6 +33,11 @@ namespace ModbusTcpUsbGatewayManager.Tests
 
             _association.ResetProjectStatus(smbId);
             Assert.False(_association.AreProjectsSaved);
+
+            _changes.Clear();
+            _association.RemoveSmbApplication(_association.GetSmbApplication(smbId));
+            Assert.True(_association.AreProjectsSaved);
+            Assert.Equal(new[] { "AreProjectsSaved" }, _changes);
         }
 
         [Fact]
