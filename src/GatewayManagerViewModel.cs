@@ -36,7 +36,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         private const string DefaultServiceName = "SoMachineBasicGateway";
 
         /// <summary>
-        ///   The _number of connected clients
+        ///   The number of connected clients
         /// </summary>
         private int _numberConnectedClientsGateway;
 
@@ -86,17 +86,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         private readonly ParameteredRelayCommand _showWindowCommand;
 
         /// <summary>
-        ///   The show UI command.
+        ///   The show UI and select the Modbus TCP server tab command.
         /// </summary>
         private readonly ParameteredRelayCommand _showWindowModbusTcpServerTabCommand;
 
         /// <summary>
-        ///   The show UI command.
+        ///   The show UI and select the Launcher tab command.
         /// </summary>
         private readonly ParameteredRelayCommand _showWindowLauncherTabCommand;
 
         /// <summary>
-        ///   The show UI command.
+        ///   The show UI and select the Netmanage tab command.
         /// </summary>
         private readonly ParameteredRelayCommand _showWindowNetmanageTabCommand;
 
@@ -532,11 +532,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
         }
 
         /// <summary>
-        ///   Gets the execute netmanage command.
+        ///   Gets the execute netmanage by symbolic name command.
         /// </summary>
         /// 
         /// <value>
-        ///   The execute netmanage command.
+        ///   The execute netmanage by symbolic name command.
         /// </value>
         public ICommand ExecuteNetmanageBySymbolicNameCommand
         {
@@ -1334,7 +1334,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Communication.ModbusTcpUsbGatewayMa
 
         #endregion
 
-        #region ExecuteNetManageCommand
+        #region ExecuteNetmanageBySymbolicNameCommand
 
         /// <summary>
         ///   Test if the command can be executed.
